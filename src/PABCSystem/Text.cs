@@ -1,0 +1,42 @@
+namespace PABCSystem
+{
+	using System.IO;
+	using System.Numerics;
+	
+	/// <summary>
+	/// Thin wrappers over the PABCSystem file routines.
+	/// </summary>
+	public sealed class Text
+	{
+		internal System.IO.StreamWriter sw;
+		internal System.IO.FileInfo fi;
+		internal System.IO.StreamReader sr;
+				
+		public void init()
+		{
+		}
+		/// <summary>
+		/// Throws unless fi has been set, which happens when the file is opened.
+		/// </summary>
+		public string FullName()
+		{
+			string result = "";
+			result = fi.FullName;
+			return result;
+		}
+		
+		public bool Eof() => PABCSystem.Eof(this);
+		
+		public string ReadlnString()
+		{
+			string result = "";
+			result = PABCSystem.ReadlnString(this);
+			return result;
+		}
+		public void Close() => PABCSystem.Close(this);
+		
+		public bool ReadBoolean() => PABCSystem.ReadBoolean(this);
+		
+		
+	}
+}
