@@ -24,9 +24,9 @@ namespace AT
 			{
 				int oldLength = Parameters != null ? Parameters.Length : 0;
 				Array.Resize(ref Parameters, Parameters.Length + 1);
-				// New slots get au() before their name and value are set.
+				// New slots get initialize_properties() before their name and value are set.
 				for (int i = oldLength; i < Parameters.Length; i++)
-					Parameters[i].au();
+					Parameters[i].initialize_properties();
 				Parameters[Parameters.Length - 1].name = name;
 				Parameters[Parameters.Length - 1].data = data;
 			}
@@ -50,7 +50,7 @@ namespace AT
 				int oldLength = ImageParameters != null ? ImageParameters.Length : 0;
 				Array.Resize(ref ImageParameters, ImageParameters.Length + 1);
 				for (int i = oldLength; i < ImageParameters.Length; i++)
-					ImageParameters[i].az();
+					ImageParameters[i].initialize_properties();
 				ImageParameters[ImageParameters.Length - 1].name = name;
 				ImageParameters[ImageParameters.Length - 1].data = data;
 			}

@@ -147,7 +147,7 @@ namespace AT
 					int oldLength = WritingParameters != null ? WritingParameters.Length : 0;
 					Array.Resize(ref WritingParameters, WritingParameters.Length + 1);
 					for (int i = oldLength; i < WritingParameters.Length; i++)
-						WritingParameters[i].au();
+						WritingParameters[i].initialize_properties();
 					WritingParameters[WritingParameters.Length - 1] = new FF.Parameter(ss[1], GetParameter(ss[1]));
 					PABCSystem.Writeln(ss[1] + "=" + GetParameter(ss[1]).ToString().Replace(',', '.'));
 				}

@@ -20,7 +20,7 @@ namespace AT
 				int oldLength = Parameters != null ? Parameters.Length : 0;
 				Array.Resize(ref Parameters, 2);
 				for (int i = oldLength; i < Parameters.Length; i++)
-					Parameters[i].au();
+					Parameters[i].initialize_properties();
 				GetWindowRect(GetDesktopWindow(), ref r);
 				// ww and wh are the desktop size rounded to even numbers. For example, a height of
 				// 1079 gives (1079+1)/2 = 540, times 2 = 1080.

@@ -28,7 +28,7 @@ namespace AT
 				PerformDir = "lib";
 				// Keeps offering subfolders until the current folder has Main.txt, so nested
 				// folders can be walked down.
-				while (!System.IO.File.Exists(PerformDir + "\\" + "Main.txt"))
+				while (!System.IO.File.Exists(System.IO.Path.Combine(PerformDir, "Main.txt")))
 				{
 					IEnumerable<string> t = System.IO.Directory.EnumerateDirectories(PerformDir);
 					if (t.Count() == 0)

@@ -42,6 +42,22 @@ namespace FF
         public Motion FuncT;
         public Parameter Data;
         public void initialize_properties() => Data.initialize_properties();
+        public Func()
+        {
+            initialize_properties();
+        }
+        /// <summary>
+        /// Builds the tree of Prepare(s), as NextParameter does for a bracket.
+        /// </summary>
+        public Func(string s)
+        {
+            int i = 1;
+            Func f1 = (Func)Next(Prepare(s), ref i, false);
+            Parameter1 = f1.Parameter1;
+            Parameter2 = f1.Parameter2;
+            FuncT = f1.FuncT;
+            Data = f1.Data;
+        }
 
         /// <summary>
         /// Parses one operand at the 1-based position i: a bracketed subexpression, a function
@@ -149,7 +165,7 @@ namespace FF
                             Func f3 = new Func();
                             f3.Parameter1 = f.Parameter2;
                             f3.Parameter2 = f1;
-                            f3.Parameter2.FuncT = k;
+                            f3.FuncT = k;
                             f.Parameter2 = new Func();
                             f.Parameter2 = f3;
                             break;
@@ -303,7 +319,7 @@ namespace FF
                     case Motion.sin: result = PABCSystem.PABCSystem.Sin(Parameter1._Complete()); break;
                     case Motion.cos: result = PABCSystem.PABCSystem.Cos(Parameter1._Complete()); break;
                     case Motion.tg: result = PABCSystem.PABCSystem.Tan(Parameter1._Complete()); break;
-                    case Motion.sqr: result = PABCSystem.PABCSystem.Int(Parameter1._Complete()); break;
+                    case Motion.sqr: result = PABCSystem.PABCSystem.Sqr(Parameter1._Complete()); break;
                     case Motion._abs: result = PABCSystem.PABCSystem.Abs(Parameter1._Complete()); break;
                 }
             else
@@ -346,5 +362,29 @@ namespace FF
             else result = Data.name;
             return result;
         }
+    }
+    public interface FuncI
+    {
+    }
+    /// <summary>
+    /// Operators from plus to del, then two-argument functions before trunc, then one-argument ones.
+    /// </summary>
+    public enum Motion { plus, minus, umn, del, pow, pi, trunc, round, sin, cos, tg, sqr, _abs }
+    public static class FF
+    {
+        static readonly string[] names = { "+", "-", "*", "/", "pow", "pi", "trunc", "round", "sin", "cos", "tg", "sqr", "abs" };
+        public static string MTS(Motion m) => names[(int)m];
+        /// <summary>
+        /// Whether sub stands in s at the 1-based position i; a function name (f) only where '(' follows it.
+        /// </summary>
+        public static bool FindIn(string s, string sub, int i, bool f)
+        {
+            int end = i - 1 + sub.Length;
+            return end <= s.Length && string.CompareOrdinal(s, i - 1, sub, 0, sub.Length) == 0 && (!f || (end < s.Length && s[end] == '('));
+        }
+        /// <summary>
+        /// The angle of the point (x, y).
+        /// </summary>
+        public static double ArcTg(double x, double y) => Math.Atan2(y, x);
     }
 }

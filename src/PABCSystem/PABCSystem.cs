@@ -291,3 +291,85 @@ return result;
 }
 }
 }
+namespace PABCSystem
+{
+/// <summary>
+/// Console, text file and number routines that the scripts and FF call.
+/// </summary>
+public static class PABCSystem
+{
+public static bool IsConsoleApplication;
+public static System.Collections.Generic.Dictionary<string, object> __CONFIG__ = new System.Collections.Generic.Dictionary<string, object>();
+public static IOSystem CurrentIOSystem;
+internal static System.Random rnd;
+
+public static void Writeln()
+{
+CurrentIOSystem.writeln();
+}
+public static void Writeln(params object[] args)
+{
+foreach (object a in args)
+CurrentIOSystem.write(a);
+CurrentIOSystem.writeln();
+}
+public static void Readln() => CurrentIOSystem.readln();
+/// <summary>
+/// A word that is not a number throws, and the rest of the line stays for the next read.
+/// </summary>
+public static int ReadlnInteger()
+{
+int x = 0;
+CurrentIOSystem.read(ref x);
+CurrentIOSystem.readln();
+return x;
+}
+public static double ReadlnReal()
+{
+double x = 0;
+CurrentIOSystem.read(ref x);
+CurrentIOSystem.readln();
+return x;
+}
+public static void Sleep(int ms) => System.Threading.Thread.Sleep(ms);
+public static int Random(int n) => rnd.Next(n);
+/// <summary>
+/// Halves go to the even neighbour, as Math.Round does.
+/// </summary>
+public static int Round(double x) => System.Convert.ToInt32(System.Math.Round(x));
+public static int Trunc(double x) => System.Convert.ToInt32(System.Math.Truncate(x));
+public static double Power(double x, double y) => System.Math.Pow(x, y);
+public static double Sin(double x) => System.Math.Sin(x);
+public static double Cos(double x) => System.Math.Cos(x);
+public static double Tan(double x) => System.Math.Tan(x);
+public static double Abs(double x) => System.Math.Abs(x);
+public static double Sqr(double x) => x * x;
+public static double StrToFloat(string s) => System.Convert.ToDouble(s, PABCSystem_implementation______.PABCSystem_implementation______.nfi);
+public static unsafe string PointerToString(void* p) => "$" + new System.IntPtr(p).ToString("X");
+
+public static void TextFileInit(ref Text f)
+{
+f = new Text();
+}
+public static void Reset(Text f, string name)
+{
+f.fi = new FileInfo(name);
+f.sr = new StreamReader(name);
+}
+public static bool Eof(Text f) => f.sr.EndOfStream;
+public static string ReadlnString(Text f) => f.sr.ReadLine() ?? "";
+/// <summary>
+/// Reads the next word, which must be true or false in any letter case; the rest of the line stays.
+/// </summary>
+public static bool ReadBoolean(Text f)
+{
+while (f.sr.Peek() >= 0 && char.IsWhiteSpace((char)f.sr.Peek()))
+f.sr.Read();
+string s = "";
+while (f.sr.Peek() >= 0 && !char.IsWhiteSpace((char)f.sr.Peek()))
+s += (char)f.sr.Read();
+return bool.Parse(s);
+}
+public static void Close(Text f) => f.sr.Close();
+}
+}
