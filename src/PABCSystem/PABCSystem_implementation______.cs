@@ -42,7 +42,7 @@ namespace PABCSystem_implementation______
 		public static string StructuredObjectToString(object o, int n)
 		{
 			if (o is string s) return s;
-			if (o is IFormattable r && (o is double || o is float)) return r.ToString(null, nfi);
+			if (o is double d) return d.ToString(nfi);
 			if (o is Array a)
 				return "[" + string.Join(",", a.Cast<object>().Select(e => StructuredObjectToString(e, n + 1))) + "]";
 			var t = o?.GetType();
