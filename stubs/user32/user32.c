@@ -89,6 +89,7 @@ int SetCursorPos(int x, int y)
 short GetKeyState(unsigned char vk)
 {
     short state = 0;
+    KeySym sym = keysym_of(vk);
     Display *d = take();
     if (d && (vk == 1 || vk == 2 || vk == 4)) {
         Window root, child;
@@ -97,9 +98,9 @@ short GetKeyState(unsigned char vk)
         XQueryPointer(d, DefaultRootWindow(d), &root, &child, &rx, &ry, &wx, &wy, &mask);
         unsigned int button = vk == 1 ? Button1Mask : vk == 2 ? Button3Mask : Button2Mask;
         state = (mask & button) ? 128 : 0;
-    } else if (d && keysym_of(vk)) {
+    } else if (d && sym) {
         char keys[32];
-        KeyCode code = XKeysymToKeycode(d, keysym_of(vk));
+        KeyCode code = XKeysymToKeycode(d, sym);
         XQueryKeymap(d, keys);
         state = code && (keys[code / 8] & (1 << (code % 8))) ? 128 : 0;
     }
