@@ -86,8 +86,11 @@ namespace AT
 						PABCSystem.Writeln("для приостоновки выполнения нажмите del");
 					}
 					PABCSystem.Writeln();
-					for (int j = 0; j <= WritingParameters.Length - 1; j++)
-						PABCSystem.Writeln(WritingParameters[j].name + "=" + WritingParameters[j].data.ToString().Replace(',', '.'));
+					// The script thread replaces the array on console.write and console.clear, so the
+					// loop reads one array throughout.
+					FF.Parameter[] shown = WritingParameters;
+					for (int j = 0; j <= shown.Length - 1; j++)
+						PABCSystem.Writeln(shown[j].name + "=" + shown[j].data.ToString().Replace(',', '.'));
 				}
 			}
 			catch (Exception e)
