@@ -63,8 +63,8 @@ namespace PABCSystem
 		public virtual void read(ref char x) => x = PABCSystem.CurrentIOSystem.read_symbol();
 		
 		/// <summary>
-		/// Reads up to a line end. In the else branch the terminator is left in the lookahead, so a
-		/// following readln consumes it.
+		/// Reads up to a line end or the end of input. In the else branch the terminator is left in the
+		/// lookahead, so a following readln consumes it.
 		/// </summary>
 		public virtual void read(ref string x)
 		{
@@ -73,8 +73,11 @@ namespace PABCSystem
 			  var sb = new System.Text.StringBuilder();
 			  char s = read_symbol();
 			  if ((s != '\r') && (s != '\n'))
+			  {
 			    sb.Append(s);
-			  while ((s != '\r') && (s != '\n'))
+			    s = (char)peek();
+			  }
+			  while ((s != '\r') && (s != '\n') && (peek() >= 0))
 			  {
 			    s = read_symbol();
 			    sb.Append(s);
@@ -86,7 +89,7 @@ namespace PABCSystem
 			{
 			  var sb = new System.Text.StringBuilder();
 			  char s = (char)peek();
-			  while ((s != '\r') && (s != '\n'))
+			  while ((s != '\r') && (s != '\n') && (peek() >= 0))
 			  {
 			    s = read_symbol();
 			    if ((s != '\r') && (s != '\n'))
@@ -126,11 +129,11 @@ namespace PABCSystem
 			  throw new FormatException("Входная строка имела неверный формат");
 		}
 		/// <summary>
-		/// Discards input up to and including the next '\n'.
+		/// Discards input up to and including the next '\n', or to the end of input.
 		/// </summary>
 		public virtual void readln()
 		{
-			while (PABCSystem.CurrentIOSystem.read_symbol() != '\n') ;
+			while ((PABCSystem.CurrentIOSystem.read_symbol() != '\n') && (PABCSystem.CurrentIOSystem.peek() >= 0)) ;
 		}
 		
 		public virtual void write(object obj)

@@ -166,7 +166,7 @@ public class JobTests
     {
         string output = Run(Folder(false, "lib/Main.txt",
             "console.read v\nw=v*2\nconsole.write w\nrandom r 3\nconsole.write r\n" +
-            "console.clear\nq=7\nconsole.write q\nconsole.update\nsleep 500\n"), "2.5\n");
+            "console.clear\nq=7\nconsole.write q\nconsole.update\nsleep 500\n"), "2.5");
         Assert.Contains("w=5", output);
         Assert.Matches("r=[012]", output);
         string shown = output.Substring(output.LastIndexOf("включено"));

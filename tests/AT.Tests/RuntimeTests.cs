@@ -10,13 +10,15 @@ public class RuntimeTests
     {
         var io = new IOStandardSystem();
         PABCSystem.PABCSystem.CurrentIOSystem = io;
-        Console.SetIn(new StringReader("abc\n7\nnext line\n2.5\n"));
+        Console.SetIn(new StringReader("abc\n7\nnext line\n2.5\nno line end"));
         Assert.ThrowsAny<FormatException>(() => PABCSystem.PABCSystem.ReadlnInteger());
         Assert.Equal(7, PABCSystem.PABCSystem.ReadlnInteger());
         string line = null;
         io.read(ref line);
         Assert.Equal("next line", line);
         Assert.Equal(2.5, PABCSystem.PABCSystem.ReadlnReal());
+        io.read(ref line);
+        Assert.Equal("no line end", line);
     }
 
     [Fact]
