@@ -33,7 +33,7 @@ namespace AT
 		}
 		
 		/// <summary>
-		/// Same update-or-append rule as SetParameter, for images.
+		/// Same update-or-append rule as SetParameter, for images; a replaced image is disposed.
 		/// </summary>
 		public static void SetImageParameter(string name, System.Drawing.Image data)
 		{
@@ -41,6 +41,7 @@ namespace AT
 			for (int i = 0; i <= ImageParameters.Length - 1; i++)
 				if (ImageParameters[i].name == name)
 				{
+					ImageParameters[i].data.Dispose();
 					ImageParameters[i].data = data;
 					b = false;
 					break;
