@@ -94,6 +94,7 @@ namespace AT
 					else
 						PABCSystem.Reset(t, PerformDir + "\\" + ss[5]);
 					Perform(t);
+					LPF = f.FullName();
 					t.Close();
 				}
 				else if (ss[0] == "gkey")
@@ -139,6 +140,7 @@ namespace AT
 					PABCSystem.TextFileInit(ref t);
 					PABCSystem.Reset(t, PerformDir + "\\" + ss[1]);
 					Perform(t);
+					LPF = f.FullName();
 					t.Close();
 				}
 				else if (ss[0] == "console.write")
