@@ -15,8 +15,8 @@ namespace AT
 				PABCSystem.IsConsoleApplication = true;
 				PABCSystem.__CONFIG__.Add("locale", "ru");
 				PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
-				PABCSystem_implementation______.PABCSystem_implementation______.be();
-				CRT_implementation______.CRT_implementation______.bg();
+				PABCSystem_implementation______.PABCSystem_implementation______.Initialization();
+				CRT_implementation______.CRT_implementation______.Initialization();
 			}
 		}
 	}

@@ -64,7 +64,7 @@ namespace AT
 			InitializeGlobals();
 			// Run only leaves by killing the process or by looping forever.
 			Run();
-			PABCSystem_implementation______.PABCSystem_implementation______.bf();
+			PABCSystem_implementation______.PABCSystem_implementation______.Finalization();
 		}
 		
 		public static void ClrScr()

@@ -12,6 +12,6 @@ namespace CRT_implementation______
 		/// <summary>
 		/// The start of the CRT unit, which works on the console from the first line on.
 		/// </summary>
-		public static void bg() => PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
+		public static void Initialization() => PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
 	}
 }

@@ -59,7 +59,7 @@ namespace PABCSystem_implementation______
 		
 		public static string FormatStr(object elem) => StructuredObjectToString(elem, 0);
 		
-		public static void be()
+		public static void Initialization()
 		{
 			PABCSystem.CurrentIOSystem = new IOStandardSystem();
 			var culture = new CultureInfo((string)PABCSystem.__CONFIG__["full_locale"]);
@@ -68,6 +68,6 @@ namespace PABCSystem_implementation______
 			PABCSystem.rnd = new Random();
 		}
 		
-		public static void bf() => Console.Out.Flush();
+		public static void Finalization() => Console.Out.Flush();
 	}
 }
