@@ -166,7 +166,6 @@ namespace FF
                             f3.Parameter1 = f.Parameter2;
                             f3.Parameter2 = f1;
                             f3.FuncT = k;
-                            f.Parameter2 = new Func();
                             f.Parameter2 = f3;
                             break;
                         }
@@ -175,7 +174,6 @@ namespace FF
                             Func f2 = new Func();
                             f2.Parameter1 = f.Parameter2;
                             f2.Parameter2 = f1;
-                            f.Parameter2 = new Func();
                             f.Parameter2 = f2;
                             f.Parameter2.FuncT = k;
                         }
@@ -183,7 +181,6 @@ namespace FF
                         {
                             Func ff = new Func();
                             ff.Parameter1 = f;
-                            f = new Func();
                             f = ff;
                         }
 
@@ -209,7 +206,6 @@ namespace FF
                         }
                     f1.Parameter1 = f;
                     f1.Parameter2 = NextParameter(s, ref i);
-                    f = new Func();
                     f = f1;
                 }
             }
@@ -224,8 +220,7 @@ namespace FF
         /// </summary>
         public static string Prepare(string s)
         {
-            string result = "";
-            result = s;
+            string result = s;
 
             bool pr = true;
             int i1 = 1;
@@ -332,10 +327,9 @@ namespace FF
         /// </summary>
         public double Complete(Parameter[] p)
         {
-            Func f = this;
             for (int i = 0; i <= p.Length - 1; i++)
-                f.Change(p[i]);
-            return f._Complete();
+                Change(p[i]);
+            return _Complete();
         }
         /// <summary>
         /// Renders operators as "(a+b)" and functions as "name(a,b)".
