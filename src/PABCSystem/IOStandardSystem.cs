@@ -143,7 +143,7 @@ namespace PABCSystem
 			System.Console.Write(PABCSystem_implementation______.PABCSystem_implementation______.StructuredObjectToString(obj, 0));
 		}
 		
-		public virtual unsafe void write(void* p) => write((object)PABCSystem.PointerToString(p));
+		public virtual unsafe void write(void* p) => write(PABCSystem.PointerToString(p));
 		
 		public virtual void writeln()
 		{

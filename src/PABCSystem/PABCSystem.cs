@@ -161,23 +161,22 @@ return result;
 }
 public  void Clip()
 {
-TypedSet th = this;
 // len greater than zero means truncate strings; otherwise drop elements outside the bounds.
 if (len > 0)
 {
-th.Clip(len);
+this.Clip(len);
 }
 else
 {
 System.Collections.Hashtable ht1 = new System.Collections.Hashtable();
-foreach (object elem in th.ht.Keys)
-if (th.IsInDiapason(elem))
-if (th.low_bound != null)
+foreach (object elem in this.ht.Keys)
+if (this.IsInDiapason(elem))
+if (this.low_bound != null)
 ht1.Add(PABCSystem_implementation______.PABCSystem_implementation______.convert_elem(elem),PABCSystem_implementation______.PABCSystem_implementation______.convert_elem(elem));
 else
 ht1.Add(elem,elem);
 
-th.ht = ht1;
+this.ht = ht1;
 }
 }
 /// <summary>
@@ -185,9 +184,8 @@ th.ht = ht1;
 /// </summary>
 [System.Diagnostics.DebuggerStepThrough] public  void AssignSetFrom(TypedSet s)
 {
-TypedSet th = this;
-th.ht = s.ht.Clone() as System.Collections.Hashtable;
-th.Clip();
+this.ht = s.ht.Clone() as System.Collections.Hashtable;
+this.Clip();
 }
 public  System.Collections.IEnumerator GetEnumerator()
 {
@@ -210,7 +208,7 @@ if (enm.MoveNext())
 {
 if (!(enm.Current is IComparable))
 {
-s += "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current) + "";
+s += PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
 was = true;
 }
 else
@@ -226,7 +224,7 @@ if (!(enm.Current is IComparable))
 if (was)
 s += "," + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
 else
-s += "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
+s += PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
 was = true;
 }
 else if (ftype != null && b && ftype != enm.Current.GetType())
@@ -234,7 +232,7 @@ else if (ftype != null && b && ftype != enm.Current.GetType())
 if (was)
 s += "," + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
 else
-s += "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
+s += PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(enm.Current);
 was = true;
 }
 else
@@ -249,7 +247,7 @@ al.Sort();
 // If nothing was written yet, al[0] goes out without a leading comma and the loop starts at 1.
 int start = 1;
 if (!was)
-s += "" + PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(al[0]) + "";
+s += PABCSystem_implementation______.PABCSystem_implementation______.FormatStr(al[0]);
 else
 start = 0;
 int finish = al.Count-1;
@@ -285,9 +283,7 @@ InitializeBinaryFile();
 }
 public override string ToString()
 {
-string result = "";
-result = "file";
-return result;
+return "file";
 }
 }
 }

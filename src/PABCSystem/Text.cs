@@ -20,18 +20,14 @@ namespace PABCSystem
 		/// </summary>
 		public string FullName()
 		{
-			string result = "";
-			result = fi.FullName;
-			return result;
+			return fi.FullName;
 		}
 		
 		public bool Eof() => PABCSystem.Eof(this);
 		
 		public string ReadlnString()
 		{
-			string result = "";
-			result = PABCSystem.ReadlnString(this);
-			return result;
+			return PABCSystem.ReadlnString(this);
 		}
 		public void Close() => PABCSystem.Close(this);
 		
