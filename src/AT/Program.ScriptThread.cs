@@ -24,11 +24,11 @@ namespace AT
 				GetWindowRect(GetDesktopWindow(), ref r);
 				// ww and wh are the desktop size rounded to even numbers. For example, a height of
 				// 1079 gives 1079/2 = 539.5, rounded to 540, times 2 = 1080.
-				Parameters[0] = new FF.Parameter("ww", PABCSystem.Round((r.Width + 0) / 2d) * 2);
-				Parameters[1] = new FF.Parameter("wh", PABCSystem.Round((r.Height + 0) / 2d) * 2);
+				Parameters[0] = new FF.Parameter("ww", PABCSystem.Round(r.Width / 2d) * 2);
+				Parameters[1] = new FF.Parameter("wh", PABCSystem.Round(r.Height / 2d) * 2);
 				Array.Resize(ref ImageParameters, 0);
 				Array.Resize(ref WritingParameters, 0);
-				PABCSystem.Reset(f, PerformDir + "\\" + "Main.txt");
+				PABCSystem.Reset(f, PerformDir + "\\Main.txt");
 				PerformFile = "";
 				Perform(f);
 				f.Close();
